@@ -420,12 +420,12 @@ namespace Daltazo.DND.PointBuyCalculator
 			udWisdom.Maximum = DEFAULT_MAX_ABILITY_SCORE;
 			udCharisma.Maximum = DEFAULT_MAX_ABILITY_SCORE;
 
-			udStrength.Value = (decimal)strength;
-			udDexterity.Value = (decimal)dexterity;
-			udConstitution.Value = (decimal)constitution;
-			udIntelligence.Value = (decimal)intelligence;
-			udWisdom.Value = (decimal)wisdom;
-			udCharisma.Value = (decimal)charisma;
+			udStrength.Value = strength;
+			udDexterity.Value = dexterity;
+			udConstitution.Value = constitution;
+			udIntelligence.Value = intelligence;
+			udWisdom.Value = wisdom;
+			udCharisma.Value = charisma;
 
 		}
 
